@@ -1,0 +1,5 @@
+public enum HardwareStatusEnum
+{
+    Working,
+    Malfuntioning
+}

@@ -1,0 +1,6 @@
+public enum PadAlignment
+{
+    Left,
+    Right,
+    Center
+}

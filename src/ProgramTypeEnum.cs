@@ -1,0 +1,6 @@
+public enum ProgramTypeEnum
+{
+    Application,
+    Service,
+    Malware
+}
