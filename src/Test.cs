@@ -82,6 +82,7 @@ public class test : MonoBehaviour
     public void NotifiationManager( int count)
     {
         PhoneManager.Instance.AddNotification(_NewNotification, this,count);
+        count = PhoneManager.Instance._NotificationList.Count - 1; // the notification just added
         Notificationsprefab.transform.GetChild(1).GetComponent<Text>().text = PhoneManager.Instance._NotificationList[count]._messageTitle;
         Notificationsprefab.transform.GetChild(2).GetComponent<Text>().text = PhoneManager.Instance._NotificationList[count]._Message;
         Notificationsprefab.transform.GetChild(3).GetComponent<Button>().GetComponent<NotficationBtn>().obj = PhoneManager.Instance._NotificationList[count];
