@@ -435,15 +435,15 @@ public class UIManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Needs exactly two tokens. Matches an installed program that is currently active, of the
-    /// given type, by exact name.
+    /// Needs exactly two tokens. Matches an installed program of the given type, by exact name,
+    /// that is not already in the state asked for.
     /// </summary>
     private void ChangeProgramActive(string[] comms, ProgramTypeEnum progType, bool activeState) {
         if (comms.Length < 2 || comms.Length > 2) {
             InsertCommand("Unable to execute command please check the syntax.");
         }
         else {
-            ProgramsObject p = ComputerScript.instance.InstalledPrograms.Find(p => p.IsActive && p.ProgramType == progType && p.Name == comms[1]);
+            ProgramsObject p = ComputerScript.instance.InstalledPrograms.Find(p => p.IsActive != activeState && p.ProgramType == progType && p.Name == comms[1]);
             if (p) {
                 p.IsActive = activeState;
 
