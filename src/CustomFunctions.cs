@@ -3,8 +3,8 @@ using UnityEngine;
 public class CustomFunctions : MonoBehaviour
 {
     /// <summary>
-    /// Pads to totalLength and never truncates. Center puts diff/2 spaces on each side, so "ab" to
-    /// 7 gets 2 + 2 and ends at length 6.
+    /// Pads to totalLength and never truncates. Center puts diff/2 spaces on the left and the rest
+    /// on the right, so "ab" to 7 gets 2 + 3.
     /// </summary>
     public static string AddPadding(string val, int totalLength, PadAlignment alignment){
         string paddedResult = val;
@@ -26,7 +26,7 @@ public class CustomFunctions : MonoBehaviour
                     for (int i = 0; i < stringDiff / 2; i++){
                         paddedResult = paddedResult.Insert(0, " ");
                     }
-                    for (int i = 0; i < stringDiff / 2; i++){
+                    for (int i = 0; i < stringDiff - stringDiff / 2; i++){
                         paddedResult += " ";
                     }
                     break;

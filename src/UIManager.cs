@@ -372,7 +372,8 @@ public class UIManager : MonoBehaviour {
                         InsertCommand(string.Format("Installing {0}....", p.Name));
                         yield return wait1;
 
-                        // These task checks run before InstallProgram is called.
+                        // Installed first, so that the task checks see this copy.
+                        ComputerScript.instance.InstallProgram(p);
                         if (GameManager.instance.CurrentTask == 25 && p == GameManager.instance.MayaObj) {
                             GameManager.instance.CheckMayaCopy();
                         }
@@ -380,7 +381,6 @@ public class UIManager : MonoBehaviour {
                             GameManager.instance.CheckASCopy();
                         }
 
-                        ComputerScript.instance.InstallProgram(p);
                         InsertCommand(commands[1] + " installed");
                     }
                 }

@@ -147,15 +147,16 @@ public class PromptTests
     }
 
     [Fact]
-    public void InstallAndUninstallChangeTheCurrentComputer()
+    public void InstallAndUninstallChangeTheComputerAndMayaEverywhereCompletesTask25()
     {
         Scene s = Start();
         ComputerScript c = s.Computers[2];
         Assert.Contains(Line("Maya uninstalled"), s.Run(c, "uninstall Maya"));
         Assert.False(c.HasMaya());
-        Assert.Contains(Line("AndroidStudio installed"), s.Run(c, "install AndroidStudio"));
-        Assert.True(c.HasAndroidStudio());
-        Assert.False(s.Computers[3].HasAndroidStudio());
+        s.Game.CurrentTask = 25;
+        Assert.Contains(Line("Maya installed"), s.Run(c, "install Maya"));
+        Assert.True(c.HasMaya());
+        Assert.Equal(26, s.Game.CurrentTask);
     }
 
     [Fact]
