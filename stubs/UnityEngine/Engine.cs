@@ -134,16 +134,12 @@ namespace UnityEngine
 
         static bool Active(Component c) => !c.destroyed && c.gameObject.activeInHierarchy;
 
-        internal static void Added(Component c, bool wake)
-        {
-            live.Add(c);
-            if (wake) WakeAll();
-        }
+        internal static void Added(Component c) => live.Add(c);
 
-        /// <summary>During play, Awake runs at once on what becomes active.</summary>
-        internal static void WakeAll()
+        /// <summary>During play, Awake runs at once on a component added or copied onto an active object.</summary>
+        internal static void WakeDuringPlay(Component c)
         {
-            if (playing) foreach (Component c in live.ToArray()) Wake(c);
+            if (playing) Wake(c);
         }
 
         static void Wake(Component c)

@@ -31,7 +31,8 @@ namespace UnityEngine
             var c = (T)Activator.CreateInstance(typeof(T), true);
             c.gameObject = this;
             components.Add(c);
-            Engine.Added(c, true);
+            Engine.Added(c);
+            Engine.WakeDuringPlay(c);
             return c;
         }
 

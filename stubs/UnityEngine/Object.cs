@@ -43,10 +43,10 @@ namespace UnityEngine
                             else if (v is UnityEvent e) f.SetValue(c, e.Copy(map));
                         }
                     }
-                    Engine.Added(c, false);
+                    Engine.Added(c);
                 }
             }
-            Engine.WakeAll();
+            foreach (Object made in map.Values) if (made is Component c) Engine.WakeDuringPlay(c);
             return copy as T;
         }
 
