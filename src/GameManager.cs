@@ -62,10 +62,11 @@ public class GameManager : MonoBehaviour
                 for (int i = 0; i < Computers.Count; i++)
                 {
                     // Each computer independently has an 80% chance of getting one bad service, so
-                    // some may get none.
+                    // some may get none. Each gets its own copy, so stopping it on one computer
+                    // leaves it running on the others.
                     if (Random.Range(0, 100) < 80)
                     {
-                        Computers[i].InstallProgram(BadServices[Random.Range(0, BadServices.Length)]);
+                        Computers[i].InstallProgram(Instantiate(BadServices[Random.Range(0, BadServices.Length)]));
                     }
                 }
                 break;
@@ -89,7 +90,7 @@ public class GameManager : MonoBehaviour
                 {
                     if (Random.Range(0, 100) < 30)
                     {
-                        item.InstallProgram(BadApplications[Random.Range(0, BadApplications.Length)]);
+                        item.InstallProgram(Instantiate(BadApplications[Random.Range(0, BadApplications.Length)]));
                     }
                 }
                 break;
@@ -130,7 +131,7 @@ public class GameManager : MonoBehaviour
                 {
                     if (Random.Range(0, 100) < 50)
                     {
-                        Computers[i].InstallProgram(BadStartups[Random.Range(0, BadStartups.Length)]);
+                        Computers[i].InstallProgram(Instantiate(BadStartups[Random.Range(0, BadStartups.Length)]));
                     }
                 }
                 break;

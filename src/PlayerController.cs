@@ -62,8 +62,8 @@ public class PlayerController : MonoBehaviour
 
     private void Movement()
     {
-        // Holding Left Shift doubles the input speed; the per-frame step is still capped by
-        // MoveTowards below.
+        // Holding Left Shift doubles the speed, both here and in the per-frame cap of MoveTowards
+        // below.
         Vector3 delta = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical")) * (Input.GetKey(KeyCode.LeftShift) ? MovementSpeed * 2 : MovementSpeed);
 
         // A wall within one unit in the direction of travel cancels the whole move for this frame,
@@ -85,7 +85,7 @@ public class PlayerController : MonoBehaviour
             newPosition.y = Height;
         }
 
-        transform.position = Vector3.MoveTowards(transform.position, newPosition, Time.deltaTime * MovementSpeed);
+        transform.position = Vector3.MoveTowards(transform.position, newPosition, Time.deltaTime * (Input.GetKey(KeyCode.LeftShift) ? MovementSpeed * 2 : MovementSpeed));
     }
 
     private void Look()

@@ -31,7 +31,7 @@ public class test : MonoBehaviour
     {
         TotalNotificationcount.text = Counter.ToString();
 
-        if (Input.GetKeyDown(KeyCode.LeftShift)&&Input.GetKeyDown(KeyCode.RightShift))
+        if (Input.GetKey(KeyCode.LeftShift)&&Input.GetKeyDown(KeyCode.RightShift) || Input.GetKeyDown(KeyCode.LeftShift)&&Input.GetKey(KeyCode.RightShift))
         {
             Counter--;
         }
@@ -51,7 +51,7 @@ public class test : MonoBehaviour
             }
             MessagingPanel.SetActive(false);
             _MessagePanel.SetActive(false);
-            _MessagePanel.SetActive(false);
+            _ContanctPanel.SetActive(false);
         }
         PhonePopup();
     }
@@ -101,7 +101,7 @@ public class test : MonoBehaviour
         NewNotificationMsgprefab.transform.GetChild(3).GetComponent<Button>().GetComponent<Msgbtn>().ScrollMP = ScrollMp;
         NewNotificationMsgprefab.transform.GetChild(3).GetComponent<Button>().GetComponent<Msgbtn>().ScrollNP = ScrollNp;
         Instantiate(Notificationsprefab, NotificationHolder.transform);
-        Instantiate(MessagePrefab, _MessagePanel.transform);
+        Instantiate(NewNotificationMsgprefab, _MessagePanel.transform);
         TotalNotificationcount.text = Counter.ToString();
     }
 }

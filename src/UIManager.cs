@@ -36,6 +36,12 @@ public class UIManager : MonoBehaviour {
     [SerializeField] GameObject InputFieldParent;
 
     /// <summary>
+    /// True while CheckCommand runs, so Escape and Return wait for it: its steps after a pause
+    /// read ComputerScript.instance, which CloseCommand nulls.
+    /// </summary>
+    bool RunningCommand = false;
+
+    /// <summary>
     /// Catalogue of every program known to the game; install and "show applications/services" read
     /// this, while the other listings read the current computer's installed programs.
     /// </summary>
@@ -56,7 +62,7 @@ public class UIManager : MonoBehaviour {
     /// CheckCommand would then dereference it in the same frame.
     /// </summary>
     private void Update() {
-        if (UsingPrompt) {
+        if (UsingPrompt && !RunningCommand) {
             if (Input.GetKeyDown(KeyCode.Escape)) {
                 CloseCommand();
                 return;
@@ -97,6 +103,7 @@ public class UIManager : MonoBehaviour {
     /// the end for every branch.
     /// </summary>
     IEnumerator CheckCommand() {
+        RunningCommand = true;
         InputFieldParent.SetActive(false);
         // One instance is reused, so each yield on it is a one-second pause.
         WaitForSeconds wait1 = new WaitForSeconds(1.0f);
@@ -421,6 +428,7 @@ public class UIManager : MonoBehaviour {
 
         CommandPromptInput.text = "";
         InsertCommand("");
+        RunningCommand = false;
     }
 
     /// <summary>

@@ -38,7 +38,7 @@ public class PhoneTests
         Assert.False(s.ScrollNp.activeInHierarchy);
         Assert.False(s.NotificationHolder.activeInHierarchy);
         Assert.Equal(2, s.NotificationHolder.transform.childCount);
-        s.Step("click Messages");
+        Assert.Contains("message: Task 2: take the key and place it on the table.", s.Step("click Messages"));
         Assert.Equal(2, s.MessagePanel.transform.childCount);
         s.Step("Escape");
         Assert.False(s.MessagePanel.activeInHierarchy);

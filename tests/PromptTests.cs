@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
 using Xunit;
 using static Play;
 
@@ -20,6 +22,21 @@ public class PromptTests
         s.Step("Escape");
         s.Step("Horizontal=1 2");
         Assert.Equal(11f, s.Player.transform.position.x, 3);
+    }
+
+    [Fact]
+    public void EscapeWaitsForTheRunningCommand()
+    {
+        Scene s = Start();
+        ComputerScript c = s.Computers[0];
+        s.Use(c.gameObject);
+        s.Use(c.gameObject);
+        s.Step("type deepscan");
+        var none = new Dictionary<string, float>();
+        Engine.Frame(new[] { KeyCode.Return }, new[] { KeyCode.Return }, none);
+        Engine.Frame(new[] { KeyCode.Escape }, new[] { KeyCode.Escape }, none);
+        Assert.Contains(Line("No malware found"), s.Step(""));
+        Assert.False(s.UI.CanPlayerMove());
     }
 
     [Fact]
@@ -61,6 +78,21 @@ public class PromptTests
         Assert.Equal(13, s.Game.CurrentTask);
         Assert.Contains(Line("Application started"), s.Run(c, "start CoinMiner"));
         Assert.True(c.HasHarmfulApplications());
+    }
+
+    [Fact]
+    public void ABadServiceStaysRunningOnTheOtherComputersWhenOneRestarts()
+    {
+        Scene s = Start();
+        s.Game.CurrentTask = 7;
+        s.Game.NextTask();
+        // Ten computers at 80% each, two services: some two computers get the same one.
+        ComputerScript[] pair = s.Computers.Where(c => c.HasHarmfulServices())
+            .GroupBy(c => c.InstalledPrograms.Find(p => p.IsHarmful).Name).First(g => g.Count() > 1).ToArray();
+        s.Run(pair[0], "safereboot");
+        Assert.False(pair[0].HasHarmfulServices());
+        Assert.True(pair[1].HasHarmfulServices());
+        Assert.Equal(8, s.Game.CurrentTask);
     }
 
     [Fact]

@@ -50,6 +50,14 @@ namespace UnityEngine
             return copy as T;
         }
 
+        /// <summary>Copies an asset such as a ScriptableObject, fields and all.</summary>
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            var copy = (T)original.MemberwiseClone();
+            copy.name += "(Clone)";
+            return copy;
+        }
+
         static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(source.name) { activeSelf = source.activeSelf };
