@@ -64,7 +64,8 @@ public class PlayerController : MonoBehaviour
     {
         // Holding Left Shift doubles the speed, both here and in the per-frame cap of MoveTowards
         // below.
-        Vector3 delta = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical")) * (Input.GetKey(KeyCode.LeftShift) ? MovementSpeed * 2 : MovementSpeed);
+        float speed = Input.GetKey(KeyCode.LeftShift) ? MovementSpeed * 2 : MovementSpeed;
+        Vector3 delta = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical")) * speed;
 
         // A wall within one unit in the direction of travel cancels the whole move for this frame,
         // including the height adjustment.
@@ -85,7 +86,7 @@ public class PlayerController : MonoBehaviour
             newPosition.y = Height;
         }
 
-        transform.position = Vector3.MoveTowards(transform.position, newPosition, Time.deltaTime * (Input.GetKey(KeyCode.LeftShift) ? MovementSpeed * 2 : MovementSpeed));
+        transform.position = Vector3.MoveTowards(transform.position, newPosition, Time.deltaTime * speed);
     }
 
     private void Look()
