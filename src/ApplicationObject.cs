@@ -16,7 +16,7 @@ public class ApplicationObject : ScriptableObject
 
         for(int i=0;i<PhoneManager.Instance._NotificationList.Count;i++)
         {
-            if((int)PhoneManager.Instance._NotificationList[i].Type==(int)NotificationObject.ApplicationType.PhoneApp)
+            if(PhoneManager.Instance._NotificationList[i].Type==NotificationObject.ApplicationType.PhoneApp)
             {
                 PhoneNotifications.Add(PhoneManager.Instance._NotificationList[i]);
             }

@@ -26,7 +26,7 @@ public class NotficationBtn : MonoBehaviour
     }
     public void OpenApp()
     {
-        if ((int)obj.Type == (int)NotificationObject.ApplicationType.PhoneApp)
+        if (obj.Type == NotificationObject.ApplicationType.PhoneApp)
         {
             _MessagePanel.SetActive(false);
             ScrollNP.SetActive(false);
