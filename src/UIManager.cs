@@ -184,9 +184,7 @@ public class UIManager : MonoBehaviour {
                 if (commands.Length < 2) {
                     // Prints the help table in declaration order, with titles padded to 17
                     // columns.
-                    HelpClass[] h = helpClass;
-
-                    foreach (HelpClass help in h) {
+                    foreach (HelpClass help in helpClass) {
                         InsertCommand(string.Format("{0} {1}", CustomFunctions.AddPadding(help.Title, 17), help.Summary));
                     }
                 }
@@ -324,10 +322,9 @@ public class UIManager : MonoBehaviour {
                 break;
             case "checkhealth":
                 if (commands.Length == 2) {
-                    Hardware h;
                     // The hardware name must match HardwareName exactly. The status is printed as
                     // the enum member name.
-                    h = ComputerScript.instance.ConnectedHardwareDevices.Find(h => h.HardwareName == commands[1]);
+                    Hardware h = ComputerScript.instance.ConnectedHardwareDevices.Find(h => h.HardwareName == commands[1]);
                     if (h != null) {
                         InsertCommand(string.Format("Scanning {0}....", h.HardwareName));
                         yield return wait1;
@@ -343,8 +340,7 @@ public class UIManager : MonoBehaviour {
                 break;
             case "troubleshoot":
                 if (commands.Length == 2) {
-                    Hardware h;
-                    h = ComputerScript.instance.ConnectedHardwareDevices.Find(h => h.HardwareName == commands[1]);
+                    Hardware h = ComputerScript.instance.ConnectedHardwareDevices.Find(h => h.HardwareName == commands[1]);
                     if (h != null) {
                         InsertCommand(string.Format("Scanning {0}....", h.HardwareName));
                         yield return wait1;
@@ -367,10 +363,9 @@ public class UIManager : MonoBehaviour {
                 break;
             case "install":
                 if (commands.Length == 2) {
-                    ProgramsObject p;
                     // Looks up the catalogue, not the installed list, so any known program can be
                     // installed.
-                    p = AllProgramList.Find(p => p.Name == commands[1]);
+                    ProgramsObject p = AllProgramList.Find(p => p.Name == commands[1]);
 
                     if (p == null) {
                         InsertCommand("Program \"" + commands[1] + "\" cannot be identified");
@@ -397,9 +392,8 @@ public class UIManager : MonoBehaviour {
                 break;
             case "uninstall":
                 if (commands.Length == 2) {
-                    ProgramsObject p;
                     // Only programs installed on the current computer can be removed.
-                    p = ComputerScript.instance.InstalledPrograms.Find(p => p.Name == commands[1]);
+                    ProgramsObject p = ComputerScript.instance.InstalledPrograms.Find(p => p.Name == commands[1]);
 
                     if (p == null) {
                         InsertCommand("Program \"" + commands[1] + "\" is not installed");
