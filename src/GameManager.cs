@@ -182,15 +182,15 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void CheckAllComputersOn()
     {
-        int c = 0;
+        int computersOn = 0;
         foreach(ComputerScript item in Computers)
         {
             if (item.IsOn)
             {
-                c++;
+                computersOn++;
             }
         }
-        if(Computers.Count == c)
+        if(Computers.Count == computersOn)
         {
             NextTask();
         }
@@ -198,48 +198,47 @@ public class GameManager : MonoBehaviour
 
     public void CheckComputersForHarmfulServices()
     {
-        // Counts computers that are clean, not harmful ones; the task moves on only when all are
-        // clean.
-        int harmfulapps = 0;
+        // The task moves on only when every computer is clean.
+        int cleanComputers = 0;
         foreach (ComputerScript item in Computers)
         {
             if(!item.HasHarmfulServices())
             {
-                harmfulapps++;
+                cleanComputers++;
                 Debug.Log(item.gameObject.name);
             }
         }
-        if(Computers.Count == harmfulapps)
+        if(Computers.Count == cleanComputers)
         {
             NextTask();
         }
     }
     public void CheckComputersForHarmfulApplications()
     {
-        int harmfulapps = 0;
+        int cleanComputers = 0;
         foreach (ComputerScript item in Computers)
         {
             if (!item.HasHarmfulApplications())
             {
-                harmfulapps++;
+                cleanComputers++;
             }
         }
-        if (Computers.Count == harmfulapps)
+        if (Computers.Count == cleanComputers)
         {
             NextTask();
         }
     }
     public void CheckComputersForHarmfulStartups()
     {
-        int harmfulapps = 0;
+        int cleanComputers = 0;
         foreach (ComputerScript item in Computers)
         {
             if (!item.HasHarmfulStartups())
             {
-                harmfulapps++;
+                cleanComputers++;
             }
         }
-        if (Computers.Count == harmfulapps)
+        if (Computers.Count == cleanComputers)
         {
             NextTask();
         }
@@ -247,15 +246,15 @@ public class GameManager : MonoBehaviour
 
     public void CheckCPUs()
     {
-        int _harmfulapps = 0;
+        int workingCPUs = 0;
         foreach (ComputerScript item in Computers)
         {
             if (item.IsCPUWorking())
             {
-                _harmfulapps++;
+                workingCPUs++;
             }
         }
-        if (Computers.Count == _harmfulapps)
+        if (Computers.Count == workingCPUs)
         {
             NextTask();
         }
@@ -263,45 +262,45 @@ public class GameManager : MonoBehaviour
 
     public void CheckUpToDateSoftware()
     {
-        int _harmfulapps = 0;
+        int upToDateComputers = 0;
         foreach (ComputerScript item in Computers)
         {
             if (item.AreDriversUpTodate)
             {
-                _harmfulapps++;
+                upToDateComputers++;
             }
         }
-        if (Computers.Count == _harmfulapps)
+        if (Computers.Count == upToDateComputers)
         {
             NextTask();
         }
     }
     public void CheckMayaCopy()
     {
-        int _harmfulapps = 0;
+        int computersWithMaya = 0;
         foreach (ComputerScript item in Computers)
         {
             if (item.HasMaya())
             {
-                _harmfulapps++;
+                computersWithMaya++;
             }
         }
-        if (Computers.Count == _harmfulapps)
+        if (Computers.Count == computersWithMaya)
         {
             NextTask();
         }
     }
     public void CheckASCopy()
     {
-        int _harmfulapps = 0;
+        int computersWithAndroidStudio = 0;
         foreach (ComputerScript item in Computers)
         {
             if (item.HasAndroidStudio())
             {
-                _harmfulapps++;
+                computersWithAndroidStudio++;
             }
         }
-        if (Computers.Count == _harmfulapps)
+        if (Computers.Count == computersWithAndroidStudio)
         {
             NextTask();
         }
