@@ -44,7 +44,7 @@ public class CustomFunctions : MonoBehaviour
 
     /// <summary>
     /// Left-aligns by appending spaces: "Name" to 10 becomes "Name" plus 6 spaces, and a string
-    /// already 3 or more long is returned as is.
+    /// already totalLength or more long is returned as is.
     /// </summary>
     public static string AddPadding(string val, int totalLength){
         string paddedResult = val;
