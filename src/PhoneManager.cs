@@ -25,19 +25,19 @@ public class PhoneManager : MonoBehaviour
         _NotificationList = new List<NotificationObject>();
     }
 
-    public void AddNotification(NotificationObject _not,test _test,int count)
+    public void AddNotification(NotificationObject notification,test _test,int count)
     {
     
         
-        _not._Message = _ObjectLibrary.Messages[count];
-        _not._time = System.DateTime.Now;
-        _NotificationList.Add(_not);
+        notification._Message = _ObjectLibrary.Messages[count];
+        notification._time = System.DateTime.Now;
+        _NotificationList.Add(notification);
        
         _test.RunNotification();
     }
-    public void RemoveNotification(NotificationObject _not)
+    public void RemoveNotification(NotificationObject notification)
     {
-        _NotificationList.Remove(_not);
+        _NotificationList.Remove(notification);
     }
     public void OnDestroy()
     {
