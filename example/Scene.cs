@@ -1,5 +1,5 @@
 // The game's scene, made in code as Unity's loader would make it from the scene file: the objects
-// the jobs need with their serialized fields set, and the step that runs frames on a line of input.
+// the game needs, with their serialized fields set, and the step that runs frames on a line of input.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 20: tasks 1 to 31 played in order, whatever the random setups pick.</summary>
+/// <summary>Tasks 1 to 31 played in order, whatever the random setups pick.</summary>
 public class ChainTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 21 to 24: the phone, its notifications, messages, main screen and guide book.</summary>
+/// <summary>The phone, its notifications, messages, main screen and guide book.</summary>
 public class PhoneTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 8 to 19: the command prompt and its commands.</summary>
+/// <summary>The command prompt and its commands.</summary>
 public class PromptTests
 {
     [Fact]

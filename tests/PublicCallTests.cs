@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 26 to 30: public calls that nothing in the scene makes.</summary>
+/// <summary>Public calls that nothing in the scene makes.</summary>
 public class PublicCallTests
 {
     [Fact]

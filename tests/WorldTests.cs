@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 7 and 25: the start, walking, and the objects in the room.</summary>
+/// <summary>The start, walking, and the objects in the room.</summary>
 public class WorldTests
 {
     [Fact]
